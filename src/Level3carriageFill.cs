@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no logic of its own.
+/// </summary>
+public class Level3carriageFill : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+
+    }
+}
