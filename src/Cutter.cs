@@ -82,19 +82,19 @@ public class Cutter : MonoBehaviour {
         AdsManager.Instance.ShowBannerAtTop();
         AdsManager.Instance.ShowInterstitial();
         enabled = true;
-        // A missing SoundOn pref reads as 0, so sound starts muted; any other value leaves the
-        // icons as placed in the scene.
+        // A missing SoundOn pref reads as 0, so sound starts muted with the VolumeOn button shown,
+        // as SoundOff leaves them; any other value leaves the icons as placed in the scene.
         if (PlayerPrefs.GetInt("SoundOn") == 0)
         {
-            Volumeoff.SetActive(true);
-            VolumeOn.SetActive(false);
+            Volumeoff.SetActive(false);
+            VolumeOn.SetActive(true);
             AudioListener.volume = 0;
         }
         
         else if (PlayerPrefs.GetInt("SoundOn") == 1)
         {
-            Volumeoff.SetActive(false);
-            VolumeOn.SetActive(true);
+            Volumeoff.SetActive(true);
+            VolumeOn.SetActive(false);
             AudioListener.volume = 1;
         }
 

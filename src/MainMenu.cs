@@ -20,20 +20,20 @@ public class MainMenu : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // Value 1 shows the SoundOff button and sets volume 0. Value 0 shows SoundOn and volume 1.
+        // Value 1 shows the SoundOff button and sets volume 1. Value 0 shows SoundOn and volume 0.
         // Any other value leaves everything as the scene set it.
         if (PlayerPrefs.GetInt("SoundOn") == 1)
         {
             SoundOn.SetActive(false);
             SoundOff.SetActive(true);
-            AudioListener.volume = 0;
+            AudioListener.volume = 1;
         }
 
         else if (PlayerPrefs.GetInt("SoundOn") == 0)
         {
             SoundOn.SetActive(true);
             SoundOff.SetActive(false);
-            AudioListener.volume = 1;
+            AudioListener.volume = 0;
         }
 
 
