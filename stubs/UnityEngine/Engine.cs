@@ -65,7 +65,8 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
-            Clock += Time.deltaTime;
+            // Kept to 0.1 ms, so that frames of 0.02 s add up to whole seconds.
+            Clock = Math.Round(Clock + Time.deltaTime, 4);
             var scripts = Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var s in Live(scripts).Where(s => !s.started))
             {
