@@ -207,7 +207,6 @@ public class Game
             var collider = other.AddComponent<BoxCollider>();
             foreach (var target in targets.Where(t => t && t.activeInHierarchy && t.GetComponent<BoxCollider>()?.enabled != false))
                 target.SendMessage(message, collider);
-            Object.Destroy(other);
         }
         return Step();
     }
