@@ -199,8 +199,7 @@ public class LevelTests : GameTest
     {
         Level(10, unlocked: 9);
         Assert.Equal(1, PlayerPrefs.GetInt("Truck"));
-        Play("enter ButtonTrigger Harvester", "click CutterAnim", "enter ParticleSystemCutter Wheat 724");
-        Assert.False(On("ThresherBtn"));
+        Play("click CutterAnim", "enter ParticleSystemCutter Wheat 724");
         Assert.False(On("Level10trigger"));
         Play("enter ParticleSystemCutter Wheat 1");
         Assert.True(On("Level10trigger"));
@@ -222,8 +221,14 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void AttachPromptsShowForTheirCollidersAndHideWhenOneLeaves()
+    public void PromptsShowForTheirCollidersAndHideAgain()
     {
+        Level(1);
+        Play("enter ButtonTrigger Harvester");
+        Assert.True(On("ThresherBtn"));
+        Play("click CutterAnim");
+        Assert.False(On("ThresherBtn"));
+        Play("click MainMenu");
         Level(2);
         Play("enter Rower2 Front");
         Assert.True(On("ReverseOnly"));
