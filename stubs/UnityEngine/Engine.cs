@@ -53,7 +53,7 @@ namespace UnityEngine
 
         internal static void LoadScene(string name)
         {
-            if (Array.IndexOf(scenes, name) < 0) throw new ArgumentException("Scene '" + name + "' is not in the build");
+            if (BuildIndex(name) < 0) throw new ArgumentException("Scene '" + name + "' is not in the build");
             pending = name;
         }
 
