@@ -65,11 +65,11 @@ public class Cutter : MonoBehaviour {
     /// <summary>
     /// Steering mode for ChangeControls: 0 default, 1 steering wheel, 2 accelerometer.
     /// </summary>
-    int i;
+    int steeringMode;
     void Awake () {
-        i = 0;
-        // Both flags off matches mode 0, keeping the RCC settings in step with i when a level
-        // loads.
+        steeringMode = 0;
+        // Both flags off matches mode 0, keeping the RCC settings in step with steeringMode when a
+        // level loads.
         RCC_Settings.Instance.useSteeringWheelForSteering = false;
         RCC_Settings.Instance.useAccelerometerForSteering = false;
         AdsManager.Instance.ShowUnityAddAndHeyzapp();
@@ -415,27 +415,27 @@ public class Cutter : MonoBehaviour {
     }
     public void ChangeControls()
     {
-        // Cycles through 1, 2 and 3; at 3 both flags go off and i returns to 0, so three presses
-        // restore the default steering.
-        i = i + 1;
+        // Cycles through 1, 2 and 3; at 3 both flags go off and steeringMode returns to 0, so three
+        // presses restore the default steering.
+        steeringMode = steeringMode + 1;
 
-        if (i == 1)
+        if (steeringMode == 1)
         {
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
             RCC_Settings.Instance.useAccelerometerForSteering = false;
         }
-        else if (i == 2)
+        else if (steeringMode == 2)
         {
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
             RCC_Settings.Instance.useAccelerometerForSteering = true;
 
         }
-        else if (i == 3)
+        else if (steeringMode == 3)
         {
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
             RCC_Settings.Instance.useAccelerometerForSteering = false;
 
-            i = 0;
+            steeringMode = 0;
         }
         
     }
