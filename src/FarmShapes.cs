@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Swaps the ground overlay planes as each field stage finishes, and counts finished stages in
-/// LevelCompleteManager.i.
+/// LevelCompleteManager.FinishedShapes.
 /// </summary>
 public class FarmShapes : MonoBehaviour
 {
@@ -47,7 +47,7 @@ public class FarmShapes : MonoBehaviour
         if (other.tag == "Rower" && PlayerPrefs.GetInt("LevelNumber") == 2)
         {
             PlaneRow.SetActive(true);
-            LevelCompleteManager.i++;
+            LevelCompleteManager.FinishedShapes++;
             GetComponent<BoxCollider>().enabled = false;
 
 
@@ -57,7 +57,7 @@ public class FarmShapes : MonoBehaviour
         {
             PlaneRow.SetActive(false);
             PlaneStraight.SetActive(true);
-            LevelCompleteManager.i++;
+            LevelCompleteManager.FinishedShapes++;
             GetComponent<BoxCollider>().enabled = false;
         }
 
@@ -66,7 +66,7 @@ public class FarmShapes : MonoBehaviour
             PlaneRow.SetActive(false);
             PlaneStraight.SetActive(true);
             PlaneSeed.SetActive(true);
-            LevelCompleteManager.i++;
+            LevelCompleteManager.FinishedShapes++;
             GetComponent<BoxCollider>().enabled = false;
         }
       

@@ -3,7 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Completes levels 2, 4 and 6 once enough shapes have been counted through the static i.
+/// Completes levels 2, 4 and 6 once enough shapes have been counted through the static
+/// FinishedShapes.
 /// </summary>
 public class LevelCompleteManager : MonoBehaviour
 {
@@ -14,7 +15,7 @@ public class LevelCompleteManager : MonoBehaviour
     /// This is static so that FarmShapes triggers can add to it. Start resets it, because static
     /// values outlive a scene reload.
     /// </summary>
-    public static int i = 0;
+    public static int FinishedShapes = 0;
     public static int j;
     public Slider Slider;
     private int LevelNumber, LevelToBe;
@@ -28,7 +29,7 @@ public class LevelCompleteManager : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        i = 0;
+        FinishedShapes = 0;
         j = 0;
         LevelNumber = PlayerPrefs.GetInt("LevelNumber");
         LevelToBe = PlayerPrefs.GetInt("LevelUnlocked");
@@ -39,11 +40,11 @@ public class LevelCompleteManager : MonoBehaviour
 	void Update ()
     {
         // The slider should have a max of 24 to fill exactly at completion.
-        Slider.value = i;
+        Slider.value = FinishedShapes;
 
         // With 24 as the threshold, 24 separate FarmShapes triggers must fire before the level
         // ends.
-        if (i >= 24)
+        if (FinishedShapes >= 24)
         {
             if (PlayerPrefs.GetInt("LevelNumber") == 2)
             {

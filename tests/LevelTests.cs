@@ -146,7 +146,7 @@ public class LevelTests : GameTest
     {
         Level(level);
         Play("enter FarmShape " + other);
-        Assert.Equal(0, LevelCompleteManager.i);
+        Assert.Equal(0, LevelCompleteManager.FinishedShapes);
         Play($"enter FarmShape {equipment} 2");
         Assert.Equal(24, Get<Slider>("Slider[1]").value);
         Assert.True(On("LevelComplete"));
