@@ -41,7 +41,7 @@ public class OutsideFieldTrigger : MonoBehaviour
             Tractor.GetComponent<RCC_CarControllerV3>().enabled = false;
             Tractor.GetComponent<Rigidbody>().isKinematic = true;
             Anim.SetTrigger("Activate");
-            StartCoroutine(Delay1());
+            StartCoroutine(DropGrain());
             
         }
 
@@ -51,7 +51,7 @@ public class OutsideFieldTrigger : MonoBehaviour
             Tractor.GetComponent<RCC_CarControllerV3>().enabled = false;
             Tractor.GetComponent<Rigidbody>().isKinematic = true;
             ScreenFade.SetActive(true);
-            StartCoroutine(Delay5());
+            StartCoroutine(ShowCows());
 
         }
 
@@ -61,7 +61,7 @@ public class OutsideFieldTrigger : MonoBehaviour
             Tractor.GetComponent<RCC_CarControllerV3>().enabled = false;
             Tractor.GetComponent<Rigidbody>().isKinematic = true;
             ScreenFade.SetActive(true);
-            StartCoroutine(Delay6());
+            StartCoroutine(ShowFertilizer());
         }
 
 
@@ -76,15 +76,15 @@ public class OutsideFieldTrigger : MonoBehaviour
     /// The tractor is frozen before GrainDrop plays, so the load stays lined up with the drop
     /// point.
     /// </summary>
-    IEnumerator Delay1()
+    IEnumerator DropGrain()
     {
         yield return new WaitForSeconds(6);
         GrainDrop.Play();
         TractorWheat.SetActive(true);
-        StartCoroutine(Delay2());
+        StartCoroutine(EndGrainDrop());
     }
 
-    IEnumerator Delay2()
+    IEnumerator EndGrainDrop()
     {
         yield return new WaitForSeconds(10);
         GrainDrop.Stop();
@@ -97,7 +97,7 @@ public class OutsideFieldTrigger : MonoBehaviour
         Destroy(gameObject);
     }
 
-    IEnumerator Delay3()
+    IEnumerator ReleaseTractor()
     {
         yield return new WaitForSeconds(2);
         Tractor.GetComponent<Rigidbody>().isKinematic = false;
@@ -110,24 +110,24 @@ public class OutsideFieldTrigger : MonoBehaviour
     /// <summary>
     /// The cows appear while the screen is faded, which hides the swap.
     /// </summary>
-    IEnumerator Delay5()
+    IEnumerator ShowCows()
     {
         yield return new WaitForSeconds(1.5f);
         Cows.SetActive(true);
         LevelCompleteTrig.SetActive(true);
         bl_MiniMapItem.MyTarget = LevelCompleteTrig.transform;
         ScreenFade.SetActive(false);
-        StartCoroutine(Delay3());
+        StartCoroutine(ReleaseTractor());
     }
 
-    IEnumerator Delay6()
+    IEnumerator ShowFertilizer()
     {
         yield return new WaitForSeconds(1.5f);
         Fertilizer.SetActive(true);
         LevelCompleteTrig.SetActive(true);
         bl_MiniMapItem.MyTarget = LevelCompleteTrig.transform;
         ScreenFade.SetActive(false);
-        StartCoroutine(Delay3());
+        StartCoroutine(ReleaseTractor());
     }
 
 }

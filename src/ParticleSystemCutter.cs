@@ -124,20 +124,20 @@ public class ParticleSystemCutter : MonoBehaviour
         Harvester.GetComponent<RCC_CarControllerV3>().enabled = false;
         Harvester.GetComponent<Rigidbody>().isKinematic = true;
         GrainBtn.SetActive(false);
-        StartCoroutine(Delay1());
+        StartCoroutine(DropGrain());
 
 
     }
 
-    IEnumerator Delay1()
+    IEnumerator DropGrain()
     {
         yield return new WaitForSeconds(6);
         GrainDrop.Play();
         TractorWheat.SetActive(true);
-        StartCoroutine(Delay2());
+        StartCoroutine(EndGrainDrop());
     }
 
-    IEnumerator Delay2()
+    IEnumerator EndGrainDrop()
     {
         yield return new WaitForSeconds(10);
         // Switches the saved vehicle to 2 once the grain is handed over.
