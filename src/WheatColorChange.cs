@@ -9,7 +9,6 @@ using StartApp;
 /// </summary>
 public class WheatColorChange : MonoBehaviour
 {
-    Renderer rend;
     public GameObject LevelComplete;
     public Material Mat;
     bool spray;
@@ -74,10 +73,9 @@ public class WheatColorChange : MonoBehaviour
         {
             // Turns off the piece's collider so the same piece is never counted twice.
             other.gameObject.GetComponent<BoxCollider>().enabled = false;
-            rend = other.gameObject.GetComponent<Renderer>();
             // Setting sharedMaterial changes the shared asset slot instead of making a per-object
             // copy.
-            rend.sharedMaterial = Mat;
+            other.gameObject.GetComponent<Renderer>().sharedMaterial = Mat;
             WheatSprayed = WheatSprayed + 0.02f;
             Slider.value = WheatSprayed;
         }
