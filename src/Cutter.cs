@@ -127,7 +127,7 @@ public class Cutter : MonoBehaviour {
             TractorCam.SetActive(true);
             // Only this level points the RCC camera at the tractor; the other levels only switch
             // on TractorCam or HarvesterCam.
-            Camera.gameObject.GetComponent<RCC_Camera>().playerCar = Tractor.transform;
+            Camera.GetComponent<RCC_Camera>().playerCar = Tractor.transform;
             Tractor.GetComponent<RCC_CarControllerV3>().enabled = true;
             Tractor.GetComponent<Rigidbody>().isKinematic = false;
             InstructionPanels[1].SetActive(true);
@@ -142,8 +142,8 @@ public class Cutter : MonoBehaviour {
             time = 160;
             ArrowTriggers[2].SetActive(true);
             Farms.SetActive(true);
-            Harvester.transform.position = TractorPosition.transform.position;
-            Harvester.transform.rotation = TractorPosition.transform.rotation;
+            Harvester.transform.position = TractorPosition.position;
+            Harvester.transform.rotation = TractorPosition.rotation;
 
 
             Tractor.GetComponent<RCC_CarControllerV3>().enabled = true;

@@ -35,7 +35,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
